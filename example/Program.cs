@@ -23,8 +23,8 @@ public static class Program
 		string missions = "";
 		for (int n = 1; n <= 9; n++)
 		{
-			GameObject lockN = (GameObject)typeof(MissionOrderSelection).GetField("Lock" + n).GetValue(screen);
-			GameObject acceptN = (GameObject)typeof(MissionOrderSelection).GetField("BtnAccept" + n).GetValue(screen);
+			GameObject lockN = Scenes.Numbered(screen, "Lock" + n);
+			GameObject acceptN = Scenes.Numbered(screen, "BtnAccept" + n);
 			missions += " " + n + (lockN.activeSelf ? ":locked" : ":unlocked") + (acceptN.activeSelf ? "+accept" : "");
 		}
 		Console.WriteLine("Missions:" + missions);

@@ -34,6 +34,12 @@ public static class Scenes
 		return screen;
 	}
 
+	// The screen's numbered inspector field, such as "Lock3" or "BtnAccept3".
+	public static GameObject Numbered(MissionOrderSelection screen, string field)
+	{
+		return (GameObject)typeof(MissionOrderSelection).GetField(field).GetValue(screen);
+	}
+
 	public static AI Npc(NPCRegistry registry, string name, int faction, Vector3 position)
 	{
 		AI npc = new GameObject(name).AddComponent<AI>();

@@ -38,8 +38,8 @@ public class MissionOrderTests : SceneTest
 		Assert.False(screen.unlockMissionBtn.activeSelf);
 		for (int n = 1; n <= 9; n++)
 		{
-			GameObject lockN = (GameObject)typeof(MissionOrderSelection).GetField("Lock" + n).GetValue(screen);
-			GameObject acceptN = (GameObject)typeof(MissionOrderSelection).GetField("BtnAccept" + n).GetValue(screen);
+			GameObject lockN = Scenes.Numbered(screen, "Lock" + n);
+			GameObject acceptN = Scenes.Numbered(screen, "BtnAccept" + n);
 			Assert.Equal(n % 2 == 0, lockN.activeSelf);
 			Assert.Equal(n % 2 == 1, acceptN.activeSelf);
 		}
