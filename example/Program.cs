@@ -76,7 +76,7 @@ public static class Program
 		Console.WriteLine("Interstitials: Unity Ads " + Advertisement.shown + ", Heyzap " + HZInterstitialAd.shown + ", StartApp " + StartAppWrapper.shown + "; banners " + Banners());
 		Console.WriteLine("Mission" + (mission - 4) + " = " + PlayerPrefs.GetInt("Mission" + (mission - 4)) + "; Total " + totalBefore + " -> " + PlayerPrefs.GetInt("Total"));
 		registry.RateUsYes();
-		Console.WriteLine("RateUsYes: Total " + PlayerPrefs.GetInt("Total"));
+		Console.WriteLine("RateUsYes: Total " + PlayerPrefs.GetInt("Total") + ", rate-us panel shown " + registry.RateUsPanel.activeSelf);
 		registry.RateUsNo();
 		Console.WriteLine("RateUsNo: rate-us panel shown " + registry.RateUsPanel.activeSelf);
 		registry.OnNext();
@@ -109,7 +109,7 @@ public static class Program
 			Scenes.Step(runners, 0.25f);
 			if (frame == 38 || frame == 56 || frame == 66)
 				foreach (Scenes.Runner r in runners.FindAll(r => r.script.GetComponent<AudioSource>()))
-					Console.WriteLine(r.script.name + " at " + r.Timer + " s: sound " + (r.script.GetComponent<AudioSource>().isPlaying ? "playing" : "off"));
+					Console.WriteLine(r.script.name + " at " + r.Timer + " s: sound " + (r.script.GetComponent<AudioSource>().isPlaying ? "playing" : "off") + ", screams so far " + r.script.GetComponent<AudioSource>().oneShotsPlayed);
 		}
 		foreach (Scenes.Runner r in runners)
 		{

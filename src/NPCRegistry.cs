@@ -165,47 +165,47 @@ public class NPCRegistry : MonoBehaviour {
 				// NPC removed brings it to 1.
 				killed --;
 				howMany ++;
-			}
-			if(killed == 1)
-			{
-				// adBool allows one interstitial per scene load. ADSUNLOCK equal to 1 skips
-				// interstitials but still shows the panel and banner.
-				if(adBool && PlayerPrefs.GetInt ("ADSUNLOCK") != 1)
+				if(killed == 1)
 				{
-					// Networks are tried in order: Unity Ads, then Heyzap, then StartApp. After
-					// showing, the next ad is requested so it is ready later.
-					if (Advertisement.IsReady())
+					// adBool allows one interstitial per scene load. ADSUNLOCK equal to 1 skips
+					// interstitials but still shows the panel and banner.
+					if(adBool && PlayerPrefs.GetInt ("ADSUNLOCK") != 1)
 					{
-						Advertisement.Show();
-						adBool = false;
+						// Networks are tried in order: Unity Ads, then Heyzap, then StartApp. After
+						// showing, the next ad is requested so it is ready later.
+						if (Advertisement.IsReady())
+						{
+							Advertisement.Show();
+							adBool = false;
+						}
+						else if (HZInterstitialAd.IsAvailable())
+						{
+							HZInterstitialAd.Show();
+							HZInterstitialAd.Fetch();
+							adBool = false;
+						}
+						else
+						{
+							StartApp.StartAppWrapper.showAd ();
+							StartApp.StartAppWrapper.loadAd ();
+							adBool = false;
+						}
 					}
-					else if (HZInterstitialAd.IsAvailable())
+					CompletePanel.SetActive (true);
+					Admob.Instance().removeNativeBanner("gameplay");
+					// Banners are tracked by name, "gameplay" or "completepanel", and removal must use
+					// the same name.
+					Admob.Instance().showNativeBannerRelative(new AdSize(595, 90), AdPosition.TOP_CENTER, 0, "YOUR_ADMOB_NATIVE_AD_UNIT_ID", "completepanel");
+					// Gameplay stops here, but Update keeps running, so the bonus and completion flags
+					// set below are still handled on the next frame.
+					Time.timeScale = 0.0f;
+					zombiekillBool = true;
+					missionBonusBool = true;
+					completed = true;
+					if(Application.loadedLevelName == "4Hostel" || Application.loadedLevelName == "6PowerfullZombies" || Application.loadedLevelName == "8SaveDoctors" || Application.loadedLevelName == "10KillBoss")
 					{
-						HZInterstitialAd.Show();
-						HZInterstitialAd.Fetch();
-						adBool = false;
+						RateUsPanel.SetActive (true);
 					}
-					else
-					{
-						StartApp.StartAppWrapper.showAd ();
-						StartApp.StartAppWrapper.loadAd ();
-						adBool = false;
-					}
-				}
-				CompletePanel.SetActive (true);
-				Admob.Instance().removeNativeBanner("gameplay");
-				// Banners are tracked by name, "gameplay" or "completepanel", and removal must use
-				// the same name.
-				Admob.Instance().showNativeBannerRelative(new AdSize(595, 90), AdPosition.TOP_CENTER, 0, "YOUR_ADMOB_NATIVE_AD_UNIT_ID", "completepanel");
-				// Gameplay stops here, but Update keeps running, so the bonus and completion flags
-				// set below are still handled on the next frame.
-				Time.timeScale = 0.0f;
-				zombiekillBool = true;
-				missionBonusBool = true;
-				completed = true;
-				if(Application.loadedLevelName == "4Hostel" || Application.loadedLevelName == "6PowerfullZombies" || Application.loadedLevelName == "8SaveDoctors" || Application.loadedLevelName == "10KillBoss")
-				{
-					RateUsPanel.SetActive (true);
 				}
 			}
 		}
@@ -337,9 +337,10 @@ public class NPCRegistry : MonoBehaviour {
 	{
 		Application.OpenURL("https://play.google.com/store/apps/developer?id=com.example.developer.apps");
 		int staro = PlayerPrefs.GetInt("Total");
-		// Every press adds 200, because the panel is not closed here.
+		// Closing the panel here lets each showing of it give the 200 only once.
 		staro += 200;
 		PlayerPrefs.SetInt("Total", staro);
+		RateUsPanel.SetActive(false);
 	}
 	public void RateUsNo()
 	{

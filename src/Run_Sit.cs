@@ -26,10 +26,11 @@ public class Run_Sit : MonoBehaviour
         timer += Time.deltaTime;
 
         // From 9 s on, this branch runs every frame, each time scheduling NowYouGo one second
-        // later, so movement begins near 10 s.
+        // later, so movement begins near 10 s. The scream starts once, on the frame that passes 9 s.
         if (timer >= 9f)
         {
-            asource.PlayOneShot(scream, 0.7f);
+            if (timer - Time.deltaTime < 9f)
+                asource.PlayOneShot(scream, 0.7f);
             Invoke("NowYouGo", 1f);
         }
 

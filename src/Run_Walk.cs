@@ -26,11 +26,12 @@ public class Run_Walk : MonoBehaviour
     {
         timer += Time.deltaTime;
 
-        // From 13 s on, this plays the scream and steps toward points[currentIndex1] every frame.
-        // MoveNext1 advances the shared index.
+        // From 13 s on, this steps toward points[currentIndex1] every frame; the scream starts once,
+        // on the frame that passes 13 s. MoveNext1 advances the shared index.
         if (timer >= 13f)
         {
-			asource.PlayOneShot (screamStartFX, 0.8f);
+			if (timer - Time.deltaTime < 13f)
+				asource.PlayOneShot (screamStartFX, 0.8f);
 			CharacterWalk.SetBool ("Run", true);
 			transform.LookAt (points [currentIndex1]);
 			transform.position =

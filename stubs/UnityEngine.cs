@@ -168,8 +168,9 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float pitch = 1f, spatialBlend = 1f;
 		public bool isPlaying;
+		public int oneShotsPlayed;
 
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { isPlaying = true; }
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { isPlaying = true; oneShotsPlayed++; }
 
 		public void Stop() { isPlaying = false; }
 	}

@@ -43,6 +43,8 @@ public class EscapeTests : SceneTest
 		Assert.True(walk.isPlaying);
 		Until(runners, 16f);
 		Assert.False(walk.isPlaying);
+		Until(runners, 20f);
+		Assert.Equal(new[] { 1, 1 }, new[] { walk.oneShotsPlayed, sit.oneShotsPlayed });
 	}
 
 	[Fact]

@@ -44,7 +44,7 @@ public class MissionSceneTests : SceneTest
 		NPCRegistry registry = Play("1CityBridge", 0, 3);
 		Advertisement.ready = unityReady;
 		HZInterstitialAd.available = heyzapReady;
-		// Completion comes with the first of three, so the rest of the list passes it again.
+		// Completion comes with the first of three.
 		registry.killed = 2;
 		registry.UnregisterNPC(registry.Npcs[0]);
 		Assert.Equal(new[] { unity, heyzap, startApp }, new[] { Advertisement.shown, HZInterstitialAd.shown, StartAppWrapper.shown });
@@ -68,7 +68,8 @@ public class MissionSceneTests : SceneTest
 	public void RewardsAreCountedSavedAndAddedOnce()
 	{
 		PlayerPrefs.SetInt("Total", 100);
-		NPCRegistry registry = Play("4Hostel", 0, 1);
+		NPCRegistry registry = Play("4Hostel", 0, 3);
+		registry.killed = 2;
 		LocationDamage.headBool = true;
 		Host.Frame(0.25f);
 		Assert.False(LocationDamage.headBool);
@@ -78,6 +79,8 @@ public class MissionSceneTests : SceneTest
 		Assert.Equal("490", registry.totalRwdText.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("Mission4"));
 		Assert.Equal(590, PlayerPrefs.GetInt("Total"));
+		// Another NPC that dies after completion brings no second reward.
+		registry.UnregisterNPC(registry.Npcs[1]);
 		Host.Frame(0.25f);
 		Assert.Equal(590, PlayerPrefs.GetInt("Total"));
 		Assert.Equal(new[] { "40", "250", "200" }, new[] { registry.headShotText.text, registry.zombieKilledText.text, registry.MissionBonusText.text });
@@ -193,18 +196,16 @@ public class MissionSceneTests : SceneTest
 	}
 
 	[Fact]
-	public void RateUsYesRewardsEachPressAndNoOrExitClosesThePanel()
+	public void RateUsYesRewardsAndEachButtonClosesThePanel()
 	{
 		PlayerPrefs.SetInt("Total", 100);
 		NPCRegistry registry = Play("4Hostel", 0, 1);
-		registry.RateUsYes();
-		registry.RateUsYes();
-		Assert.Equal(500, PlayerPrefs.GetInt("Total"));
-		foreach (Action button in new Action[] { registry.RateUsNo, registry.ExitRateUsP })
+		foreach (Action button in new Action[] { registry.RateUsYes, registry.RateUsNo, registry.ExitRateUsP })
 		{
 			registry.RateUsPanel.SetActive(true);
 			button();
 			Assert.False(registry.RateUsPanel.activeSelf);
 		}
+		Assert.Equal(300, PlayerPrefs.GetInt("Total"));
 	}
 }
