@@ -142,9 +142,9 @@ public class NPCRegistry : MonoBehaviour {
 			totalReward = missionBonus + headShotBonus + zombieKillBonus;
 			totalRwdText.text = totalReward.ToString();
 			// A missing "Total" key reads as 0.
-			int staro = PlayerPrefs.GetInt("Total");
-			staro += totalReward;
-			PlayerPrefs.SetInt("Total", staro);
+			int total = PlayerPrefs.GetInt("Total");
+			total += totalReward;
+			PlayerPrefs.SetInt("Total", total);
 			// Clearing the flag adds the reward to "Total" only once.
 			completed = false;
 		}
@@ -336,10 +336,10 @@ public class NPCRegistry : MonoBehaviour {
 	public void RateUsYes()
 	{
 		Application.OpenURL("https://play.google.com/store/apps/developer?id=com.example.developer.apps");
-		int staro = PlayerPrefs.GetInt("Total");
+		int total = PlayerPrefs.GetInt("Total");
 		// Closing the panel here lets each showing of it give the 200 only once.
-		staro += 200;
-		PlayerPrefs.SetInt("Total", staro);
+		total += 200;
+		PlayerPrefs.SetInt("Total", total);
 		RateUsPanel.SetActive(false);
 	}
 	public void RateUsNo()
