@@ -52,7 +52,7 @@ public class MissionOrderSelection : MonoBehaviour
     {
         // Read in Awake so Start and StartNow use the same value. A missing key gives 0. The value
         // must be a valid index into panels.
-        index = (PlayerPrefs.GetInt("MissionNumber"));
+        index = PlayerPrefs.GetInt("MissionNumber");
     }
 
 	void Start () 
