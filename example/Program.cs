@@ -44,7 +44,7 @@ public static class Program
 		screen.Accept();
 		Console.WriteLine("Accept: interstitials shown " + Admob.Instance().interstitialsShown + ", instruction shown " + screen.instruction.activeSelf + ", banners " + Banners());
 		float waited = 0;
-		for (; Application.loadedLevel == 3 && waited < 10; waited += 0.25f) Host.Frame(0.25f);
+		for (; Application.loadedLevelName == "MissionOrder" && waited < 10; waited += 0.25f) Host.Frame(0.25f);
 		Scene("After " + waited + " s");
 		int mission = Application.loadedLevel;
 
